@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class FullScreenSwipe : Singleton<FullScreenSwipe> {
+	Vector2 m_SwipeValue;
+	bool m_IsTouched;
+
+	void Start()
+	{
+	}
+
+	void Update()
+	{
+		// Counts as touched only with exactly one touch, so pinches do not read as swipes.
+		m_IsTouched = Singleton<InputMaster>.Instance.GetTouchesCount() == 1;
+		for (int cao = 0; cao < Singleton<InputMaster>.Instance.GetTouchesCount(); cao++) {
+			InputMaster.ATouch touch = Singleton<InputMaster>.Instance.GetTouch(cao);
+
+			if (touch.phase == TouchPhase.Moved && InputMaster.IsOverUI(touch) == false)
+			{
+				// Keeps the last value when nothing moves, so swipe stays stale until the next
+				// move over non-UI.
+				m_SwipeValue = touch.deltaPosition;
+				break;
+			}
+		}
+	}
+
+	public Vector2 swipe {
+		get { return m_SwipeValue; }
+	}
+
+	public bool hasSwipe {
+		get { return m_IsTouched;}
+	}
+}

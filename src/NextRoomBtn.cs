@@ -1,0 +1,70 @@
+using UnityEngine;
+
+public class NextRoomBtn : MonoBehaviour {
+
+
+    public bool m_ForceOn;
+
+    [FMODUnity.EventRef]
+    public string m_ApearSnd;
+    FMOD.Studio.EventInstance m_ApearSndEvent;
+    bool m_ApearSndDone;
+
+    Vector3 m_OnScreenPos;
+    public Vector3 m_OffScreen = new Vector3(120.0f, 0.0f, 0.0f);
+    public float m_TimeOut = 5;
+    public float m_Smooth = 0.1f;
+
+    void Start()
+    {
+        m_OnScreenPos = transform.position;
+        transform.position += m_OffScreen;
+    }
+
+    void Update()
+    {
+        if (m_ForceOn)
+        {
+            transform.position = m_OnScreenPos;
+            return;
+        }
+
+        // While the room is incomplete, the button slides back off and the appear sound is
+        // re-armed for the next completion.
+        if (!RoomMaster.isRoomComplete)
+        {
+            m_ApearSndDone = false;
+            transform.position = Vector3.Lerp(transform.position, m_OnScreenPos + m_OffScreen, m_Smooth);
+            return;
+        }
+
+        // m_TimeOut is never reset, so the 5 s wait applies only to the first completed room.
+        m_TimeOut -= Time.deltaTime;
+        if (m_TimeOut > 0.0f)
+            return;
+     
+        transform.position = Vector3.Lerp(transform.position, m_OnScreenPos, m_Smooth);
+
+        PlayApera();
+    }
+
+    public void PlayApera()
+    {
+        // Plays at most once each time the room becomes complete.
+        if (m_ApearSndDone)
+            return;
+
+        m_ApearSndDone = true;
+
+        // The instance is created on first use and reused after that.
+        if (m_ApearSnd != string.Empty &&
+            m_ApearSndEvent == null)
+        {
+            m_ApearSndEvent = FMODUnity.RuntimeManager.CreateInstance(m_ApearSnd);
+        }
+
+        if (m_ApearSndEvent != null)
+            m_ApearSndEvent.start();
+    }
+
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays its AudioSources in turn, beginning at a random one.
+/// </summary>
+public class SoundRandom : MonoBehaviour {
+
+    int                 m_LastSoundIdx;
+    public AudioSource[]  m_Sounds;
+	
+    // Use this for initialization
+    void Start ()
+    {
+        if(m_Sounds.Length == 0)
+            m_Sounds = GetComponents<AudioSource>();
+        // The int overload excludes the max, so with 3 sources the start is 0 or 1.
+        m_LastSoundIdx = Random.Range(0, m_Sounds.Length - 1);
+    }
+
+    public void PlaySound()
+    {
+        if(m_Sounds.Length == 0)
+            return;
+        m_Sounds[m_LastSoundIdx].Play();
+        // With 3 sources the order after index 1 is 2, 0, 1, and so on.
+        if(m_Sounds.LongLength != 1)
+            m_LastSoundIdx = (m_LastSoundIdx + 1) % m_Sounds.Length;
+    }
+    
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class UiButtonReset : Singleton<UiButtonReset>
+{
+
+    public UiButtonReset()
+    {
+    }
+
+    /// <summary>
+    /// Public and parameterless, so it can be bound to a Button click in the inspector.
+    /// </summary>
+    public void LoadHouse()
+    {
+        Singleton<UberGame>.Instance.Home();
+    }
+}
