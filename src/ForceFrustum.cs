@@ -9,6 +9,10 @@ public class ForceFrustum : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
+		m_Meshs = GetComponentsInChildren<MeshFilter>();
+		foreach (MeshFilter mesh in m_Meshs) {
+			doMesh(mesh);
+		}
 	}
 	
 	// Update is called once per frame

@@ -12,6 +12,6 @@ public class UiButtonReset : Singleton<UiButtonReset>
     /// </summary>
     public void LoadHouse()
     {
-        Singleton<UberGame>.Instance.Home();
+        Singleton<RoomMaster>.Instance.Home();
     }
 }

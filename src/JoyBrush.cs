@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the sponge, which DragRecieverHead looks for on the collider that touches the head.
+/// </summary>
+public class JoyBrush : MonoBehaviour {
+}
