@@ -131,6 +131,13 @@ namespace UnityEngine
 		public static void PressButton(string button) { Input.s_Next.buttons.Add(button); }
 		public static void SetTouches(params Touch[] touches) { Input.s_Next.touches = touches; }
 
+		// An object by name, else the object of a component by type name; active objects first.
+		public static GameObject Find(string name)
+		{
+			GameObject[] all = s_Objects.OrderBy(go => !go.activeInHierarchy).ToArray();
+			return all.FirstOrDefault(go => go.name == name) ?? all.FirstOrDefault(go => go.m_Components.Any(c => c.GetType().Name == name));
+		}
+
 		// ---- world
 		internal static GameObject[] Objects() { return s_Objects.ToArray(); }
 

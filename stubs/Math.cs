@@ -129,7 +129,7 @@ namespace UnityEngine
 			}
 		}
 
-		static float Wrap(float a) { a %= 360; if (a < 0) a += 360; return a >= 359.9995f ? 0 : a; }
+		static float Wrap(float a) { a %= 360; if (a < 0) a += 360; return a >= 359.9995f ? 0 : a + 0f; }
 
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{

@@ -1,0 +1,124 @@
+// The player's commands (shared/DESIGN.md section 3): each drives the stand-in as a person at the device would.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Commands
+{
+	public static void Run(string line)
+	{
+		string[] words = line.Split('#')[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return;
+		try
+		{
+			Execute(words);
+		}
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+		{
+			Host.Write("bad command: " + line.Trim());
+		}
+	}
+
+	static void Execute(string[] w)
+	{
+		GameObject target;
+		switch (w[0])
+		{
+			case "wait":
+				Host.Run(Number(w[1]));
+				return;
+			case "tap":
+				if (!Find(w[1], out target)) return;
+				Vector3 point = ScreenPoint(target);
+				Host.SetMouse(point, true);
+				Host.Step();
+				Host.SetMouse(point, false);
+				Host.Step();
+				return;
+			case "drag":
+				GameObject to;
+				if (!Find(w[1], out target) || !Find(w[2], out to)) return;
+				Move(ScreenPoint(target), ScreenPoint(to), w.Length > 3 ? Number(w[3]) : 0);
+				return;
+			case "swipe":
+				Vector3 centre = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+				Move(centre, centre + new Vector3(Number(w[1]), Number(w[2]), 0), 0);
+				return;
+			case "click":
+				if (!Find(w[1], out target)) return;
+				Button button = target.GetComponent<Button>();
+				if (button == null) Host.Write("no button on " + w[1]);
+				else button.onClick.Invoke();
+				Host.Step();
+				return;
+			case "send":
+				if (!Find(w[1], out target)) return;
+				target.SendMessage(w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
+				Host.Step();
+				return;
+			case "key":
+				KeyCode key;
+				if (Enum.TryParse(w[1], out key)) Host.PressKey(key);
+				else Host.PressButton(w[1]);
+				Host.Step();
+				return;
+			case "show":
+				if (Find(w[1], out target)) Show(target);
+				return;
+		}
+		Host.Write("unknown command: " + w[0]);
+	}
+
+	static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
+
+	static bool Find(string name, out GameObject found)
+	{
+		found = Host.Find(name);
+		if (found == null) Host.Write("no object named " + name);
+		return found != null;
+	}
+
+	static Vector3 ScreenPoint(GameObject go)
+	{
+		BoxCollider box = go.GetComponent<BoxCollider>();
+		Vector3 p = Camera.main.WorldToScreenPoint(box != null ? go.transform.TransformPoint(box.center) : go.transform.position);
+		return new Vector3(p.x, p.y, 0);
+	}
+
+	// Press at from, move to to over 10 frames, hold for some seconds, release.
+	static void Move(Vector3 from, Vector3 to, float hold)
+	{
+		Host.SetMouse(from, true);
+		Host.Step();
+		for (int i = 1; i <= 10; i++)
+		{
+			Host.SetMouse(from + (to - from) * (i / 10f), true);
+			Host.Step();
+		}
+		Host.Run(hold);
+		Host.SetMouse(to, false);
+		Host.Step();
+	}
+
+	static void Show(GameObject go)
+	{
+		Host.Write(go.name + ": active=" + go.activeSelf + " inHierarchy=" + go.activeInHierarchy + " position=" + go.transform.position);
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			var values = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => new { f.Name, Type = f.FieldType, Get = (Func<object>)(() => f.GetValue(c)), f.DeclaringType })
+				.Concat(c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanRead && p.GetIndexParameters().Length == 0)
+					.Select(p => new { p.Name, Type = p.PropertyType, Get = (Func<object>)(() => p.GetValue(c)), p.DeclaringType }))
+				.Where(v => v.DeclaringType != typeof(UnityEngine.Object) && v.DeclaringType != typeof(Component) && Simple(v.Type))
+				.Select(v => v.Name + "=" + v.Get());
+			Host.Write("  " + c.GetType().Name + ": " + string.Join(", ", values));
+		}
+	}
+
+	static bool Simple(Type t)
+	{
+		return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color);
+	}
+}

@@ -1,0 +1,15 @@
+// The host's part of Unity's player: starts in MenuHouse and turns typed commands into frames and input.
+using System;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main()
+	{
+		Scenes.Register();
+		Host.LoadScene("MenuHouse");
+		string line;
+		while (!Host.quit && (line = Console.ReadLine()) != null)
+			Commands.Run(line);
+	}
+}
