@@ -20,6 +20,10 @@ public static class Commands
 		{
 			Host.Write("bad command: " + line.Trim());
 		}
+		catch (Exception e)
+		{
+			Debug.LogError(e.GetType().Name + ": " + e.Message);
+		}
 	}
 
 	static void Execute(string[] w)

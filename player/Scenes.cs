@@ -173,6 +173,8 @@ public static class Scenes
 		Camera camera = MakeCamera(-10, 8.27f);
 		camera.gameObject.AddComponent<CameraSpecsController>();
 		camera.gameObject.AddComponent<GameCamera>();
+		camera.gameObject.AddComponent<ZenrevoConfig>();
+		camera.gameObject.AddComponent<ScreenSpace>();
 		GameObject input = Make("Input");
 		input.AddComponent<TouchTracer>();
 		input.AddComponent<FullScreenSwipe>();

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum TransparencySortMode { Default, Perspective, Orthographic }
+	public enum TransparencySortMode { Default, Orthographic }
 
 	public class Camera : Behaviour
 	{
@@ -156,7 +156,6 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { Set(name, value); }
 		public bool GetBool(string name) { return Get<bool>(name); }
 		public void SetInteger(string name, int value) { Set(name, value); }
-		public int GetInteger(string name) { return Get<int>(name); }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { m_Name = m_State }; }
 
@@ -205,9 +204,7 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		Dictionary<string, Vector4> m_Vectors = new Dictionary<string, Vector4>();
-		public void SetVector(string name, Vector4 value) { m_Vectors[name] = value; }
-		public Vector4 GetVector(string name) { return m_Vectors[name]; }
+		public void SetVector(string name, Vector4 value) { }
 	}
 
 	public class Renderer : Component
@@ -295,7 +292,6 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture;
-		public Rect rect;
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
@@ -304,7 +300,7 @@ namespace UnityEngine
 				Debug.LogError("Could not create sprite: the rectangle lies outside the " + texture.width + "x" + texture.height + " texture.");
 				return null;
 			}
-			return new Sprite { texture = texture, rect = rect };
+			return new Sprite { texture = texture };
 		}
 	}
 }

@@ -4,7 +4,7 @@ using System;
 
 namespace FMOD.Studio
 {
-	public enum PLAYBACK_STATE { PLAYING, SUSTAINING, STOPPED, STARTING, STOPPING }
+	public enum PLAYBACK_STATE { PLAYING, STOPPED }
 	public enum STOP_MODE { ALLOWFADEOUT, IMMEDIATE }
 
 	public class EventInstance

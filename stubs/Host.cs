@@ -281,7 +281,7 @@ namespace UnityEngine
 		// ---- messages
 		internal static bool Call(Component c, string name, object arg)
 		{
-			if (c.m_Destroyed) return false;
+			if (c.m_Destroyed || !(c is MonoBehaviour)) return false;
 			Tuple<Type, string> key = Tuple.Create(c.GetType(), name);
 			MethodInfo m;
 			if (!s_Methods.TryGetValue(key, out m))
@@ -406,7 +406,7 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 	}
 
-	public enum KeyCode { None, Return, Escape, Space, JoystickButton0, JoystickButton14, JoystickButton15 }
+	public enum KeyCode { Escape, JoystickButton0, JoystickButton14, JoystickButton15 }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 

@@ -34,7 +34,6 @@ namespace UnityEngine
 		{
 			return Host.Objects().Where(go => go.activeInHierarchy).SelectMany(go => go.m_Components).Where(c => type.IsInstanceOfType(c)).ToArray();
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object Instantiate(Object original) { return Host.Instantiate(original); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Host.Instantiate(original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
