@@ -12,6 +12,7 @@ public class DragSprigFixed : Touchable {
 	Vector3 m_RestPos;
 	Spring[] m_Springs = { new Spring(), new Spring(), new Spring() };
 	bool m_IsDragged;
+	Vector3 m_DragPos;
 	bool m_IsIdle = true;
 
 	void Start () {
@@ -23,7 +24,11 @@ public class DragSprigFixed : Touchable {
 	}
 
 	void Update () {
-		if ( m_IsDragged ) return;
+		// Held, it stays under the finger every frame, so others may offset it for this frame only.
+		if ( m_IsDragged ) {
+			transform.position = Camera.main.ScreenToWorldPoint( m_DragPos );
+			return;
+		}
 
 		Vector3 pos = transform.localPosition;
 		bool isOver = true;
@@ -44,13 +49,13 @@ public class DragSprigFixed : Touchable {
 	public override void ToucheOn( InputMaster.ATouch aTouch, Vector3 touchPos ) {
 		m_IsDragged = true;
 		m_IsIdle = false;
+		ToucheMove( aTouch );
 		SendMessage( "DragActorDragStart", SendMessageOptions.DontRequireReceiver );
 	}
 
 	public override void ToucheMove( InputMaster.ATouch aTouch ) {
-		Vector3 screenPos = aTouch.position;
-		screenPos.z = MainCharacter.Instance.dragPlaneZ;
-		transform.position = Camera.main.ScreenToWorldPoint( screenPos );
+		m_DragPos = aTouch.position;
+		m_DragPos.z = MainCharacter.Instance.dragPlaneZ;
 	}
 
 	public override void ToucheOff( InputMaster.ATouch aTouch ) {

@@ -199,13 +199,13 @@ namespace UnityEngine
 					if (go.activeInHierarchy) Wake(c);
 		}
 
-		internal static void Activate(GameObject go, bool self)
+		internal static void Activate(GameObject go)
 		{
 			if (s_Loading > 0 || !go.activeInHierarchy) return;
 			foreach (Component c in go.m_Components.ToArray())
 				if (go.activeInHierarchy) Wake(c);
 			foreach (Transform child in go.transform.m_Children.ToArray())
-				if (child.gameObject.m_ActiveSelf) Activate(child.gameObject, false);
+				if (child.gameObject.m_ActiveSelf) Activate(child.gameObject);
 		}
 
 		internal static void Deactivate(GameObject go)

@@ -73,7 +73,7 @@ namespace UnityEngine
 			if (m_ActiveSelf == value) return;
 			if (!value) Host.Deactivate(this);
 			m_ActiveSelf = value;
-			if (value) Host.Activate(this, true);
+			if (value) Host.Activate(this);
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
