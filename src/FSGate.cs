@@ -29,11 +29,6 @@ namespace DorteTroUtils
 			Close(answer == m_Answer.ToString());
 		}
 
-		public void Cancel()
-		{
-			Close(false);
-		}
-
 		void Close(bool result)
 		{
 			if (ResultCallback != null)

@@ -265,15 +265,9 @@ namespace UnityEngine
 
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; }
 
-		// Takes the image size from a PNG or JPEG header, as Unity resizes the texture to the image.
+		// Takes the image size from a JPEG header, as Unity resizes the texture to the image.
 		public bool LoadImage(byte[] data)
 		{
-			if (data.Length > 24 && data[0] == 0x89 && data[1] == 'P')
-			{
-				width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
-				height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
-				return true;
-			}
 			for (int i = 2; data.Length > 1 && data[0] == 0xFF && data[1] == 0xD8 && i + 8 < data.Length; i += 2 + (data[i + 2] << 8 | data[i + 3]))
 			{
 				byte marker = data[i + 1];

@@ -5,7 +5,7 @@ using System;
 namespace FMOD.Studio
 {
 	public enum PLAYBACK_STATE { PLAYING, STOPPED }
-	public enum STOP_MODE { ALLOWFADEOUT, IMMEDIATE }
+	public enum STOP_MODE { ALLOWFADEOUT }
 
 	public class EventInstance
 	{

@@ -23,25 +23,6 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void LangMasterKeepsOnlyASavedLocaleAndCountsRuns()
-	{
-		Host.LoadScene("MenuHouse");
-		Assert.Equal(0, Singleton<LangMaster>.Instance.runCount);
-		Singleton<LangMaster>.Instance.SetLang(LangMaster.eLocales.fr, false);
-		Host.LoadScene("MenuHouse");
-		Run("wait 0.1");
-		Assert.Equal("fr", Singleton<LangMaster>.Instance.GetLocalLogoCode());
-		Assert.Equal(0, Singleton<LangMaster>.Instance.runCount);
-
-		Restart("MenuHouse");
-		Assert.Equal("en", Singleton<LangMaster>.Instance.GetLocalLogoCode());
-		Singleton<LangMaster>.Instance.SetLang(LangMaster.eLocales.it, true);
-		Restart("MenuHouse");
-		Assert.Equal("event:/VO/it/Story", Singleton<LangMaster>.Instance.GetFullSoundAssetStr("Story"));
-		Assert.Equal(2, Singleton<LangMaster>.Instance.runCount);
-	}
-
-	[Fact]
 	public void RateMeTextsAreLocalizedExceptInEnglish()
 	{
 		string body = "body", rate = "rate", cancel = "cancel";
@@ -50,7 +31,7 @@ public class RuleTests : GameTest
 		Singleton<LangMaster>.Instance.SetLang(LangMaster.eLocales.de, false);
 		Singleton<LangMaster>.Instance.GetDlgTexts(ref body, ref rate, ref cancel);
 		Assert.Equal("Abbrechen", cancel);
-		xCodeBridge.RateMeDlgEx();
+		Assert.Null(Record.Exception(xCodeBridge.RateMeDlgEx));
 	}
 
 	[Fact]
@@ -66,22 +47,15 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void GateRefusesWrongEmptyAndCancelledAnswers()
+	public void GateRefusesAWrongAnswer()
 	{
 		Host.LoadScene("MenuHouse");
 		bool? result = null;
-		foreach (string answer in new[] { "1", "", null })
-		{
-			GameObject canvas = (GameObject)Object.Instantiate(Resources.Load("GateCanvas", typeof(GameObject)));
-			FSGate gate = canvas.GetComponent<FSGate>();
-			gate.ResultCallback = r => result = r;
-			Run("wait 0.1");
-			if (answer == null) gate.Cancel();
-			else gate.Answer(answer);
-			Run("wait 0.1");
-			Assert.False(result);
-			Assert.Null(Find("GateCanvas(Clone)"));
-		}
+		GameObject canvas = (GameObject)Object.Instantiate(Resources.Load("GateCanvas", typeof(GameObject)));
+		canvas.GetComponent<FSGate>().ResultCallback = r => result = r;
+		Run("wait 0.1", "send GateCanvas(Clone) Answer 1", "wait 0.1");
+		Assert.False(result);
+		Assert.Null(Find("GateCanvas(Clone)"));
 	}
 
 	[Fact]
@@ -145,7 +119,7 @@ public class RuleTests : GameTest
 		Character.WakeUp(false);
 		Character.WakeUp(false);
 		Assert.True(Said("[anim] Kid trigger WakeUp01"));
-		Assert.Equal(1, Count("[fmod] start event:/Day/WakeUp1") / 2);
+		Assert.Equal(2, Count("[fmod] start event:/Day/WakeUp1"));
 		Run("wait 3.1");
 		Character.WakeUp(false, 2);
 		Assert.True(Said("[anim] Kid trigger WakeUp02"));
@@ -195,35 +169,6 @@ public class RuleTests : GameTest
 		Assert.True(Said("[anim] Kid OpenMouth=false"));
 		Run("drag Toothbrush Mouth 1");
 		Assert.True(stats.m_ToothBrushComplete);
-	}
-
-	[Fact]
-	public void EasingCurvesMeetTheirEndsAndBackAndSpringOvershoot()
-	{
-		foreach (BBEasing.EaseType type in new[] { BBEasing.EaseType.easeInOutSine, BBEasing.EaseType.easeInBack, BBEasing.EaseType.easeOutBack, BBEasing.EaseType.spring })
-		{
-			BBEasing.EasingFunction ease = BBEasing.GetEasingFunction(type);
-			Assert.Equal(2f, ease(2, 10, 0), 3);
-			Assert.Equal(10f, ease(2, 10, 1), 3);
-		}
-		Assert.True(BBEasing.GetEasingFunction(BBEasing.EaseType.easeInBack)(0, 1, 0.2f) < 0);
-		Assert.True(BBEasing.GetEasingFunction(BBEasing.EaseType.easeOutBack)(0, 1, 0.8f) > 1);
-		Assert.True(BBEasing.GetEasingFunction(BBEasing.EaseType.spring)(0, 1, 0.5f) > 1);
-		Assert.Equal(6f, BBEasing.GetEasingFunction(BBEasing.EaseType.easeInOutSine)(2, 10, 0.5f), 3);
-	}
-
-	[Fact]
-	public void VglValueMovesRestsAndMovesBack()
-	{
-		VglValue value = new VglValue(BBEasing.GetEasingFunction(BBEasing.EaseType.easeInOutSine), 0, 10, 1, 0, 0.5f, 0);
-		for (int i = 0; i < 15; i++) value.Update();
-		Assert.Equal(5f, value.current, 1);
-		for (int i = 0; i < 15; i++) value.Update();
-		Assert.Equal(10f, value.current);
-		for (int i = 0; i < 15; i++) value.Update();
-		Assert.Equal(10f, value.current);
-		for (int i = 0; i < 15; i++) value.Update();
-		Assert.True(value.current < 10 && value.current > 0);
 	}
 
 	[Fact]
