@@ -29,23 +29,22 @@ public static class Commands
 	static void Execute(string[] w)
 	{
 		GameObject target;
+		Vector3 point;
 		switch (w[0])
 		{
 			case "wait":
 				Host.Run(Number(w[1]));
 				return;
 			case "tap":
-				if (!Find(w[1], out target)) return;
-				Vector3 point = ScreenPoint(target);
-				Host.SetMouse(point, true);
-				Host.Step();
+				if (!Find(w[1], out target) || !OnScreen(w[1], point = ScreenPoint(target))) return;
+				Press(point);
 				Host.SetMouse(point, false);
 				Host.Step();
 				return;
 			case "drag":
 				GameObject to;
-				if (!Find(w[1], out target) || !Find(w[2], out to)) return;
-				Move(ScreenPoint(target), ScreenPoint(to), w.Length > 3 ? Number(w[3]) : 0);
+				if (!Find(w[1], out target) || !Find(w[2], out to) || !OnScreen(w[1], point = ScreenPoint(target))) return;
+				Move(point, ScreenPoint(to), w.Length > 3 ? Number(w[3]) : 0);
 				return;
 			case "swipe":
 				Vector3 centre = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
@@ -55,8 +54,12 @@ public static class Commands
 				if (!Find(w[1], out target)) return;
 				Button button = target.GetComponent<Button>();
 				if (button == null) Host.Write("no button on " + w[1]);
-				else button.onClick.Invoke();
-				Host.Step();
+				else if (!button.isActiveAndEnabled) Host.Write(w[1] + " is hidden");
+				else if (OnScreen(w[1], ScreenPoint(target)))
+				{
+					button.onClick.Invoke();
+					Host.Step();
+				}
 				return;
 			case "send":
 				if (!Find(w[1], out target)) return;
@@ -85,6 +88,13 @@ public static class Commands
 		return found != null;
 	}
 
+	static bool OnScreen(string name, Vector3 point)
+	{
+		bool on = point.x >= 0 && point.x <= Screen.width && point.y >= 0 && point.y <= Screen.height;
+		if (!on) Host.Write(name + " is off screen");
+		return on;
+	}
+
 	static Vector3 ScreenPoint(GameObject go)
 	{
 		BoxCollider box = go.GetComponent<BoxCollider>();
@@ -92,11 +102,19 @@ public static class Commands
 		return new Vector3(p.x, p.y, 0);
 	}
 
+	// The pointer arrives and rests a frame before it presses, as a finger or a mouse does.
+	static void Press(Vector3 point)
+	{
+		Host.SetMouse(point, false);
+		Host.Step();
+		Host.SetMouse(point, true);
+		Host.Step();
+	}
+
 	// Press at from, move to to over 10 frames, hold for some seconds, release.
 	static void Move(Vector3 from, Vector3 to, float hold)
 	{
-		Host.SetMouse(from, true);
-		Host.Step();
+		Press(from);
 		for (int i = 1; i <= 10; i++)
 		{
 			Host.SetMouse(from + (to - from) * (i / 10f), true);

@@ -8,6 +8,7 @@ public static class Program
 	{
 		Scenes.Register();
 		Host.LoadScene("MenuHouse");
+		Host.Step();
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null)
 			Commands.Run(line);

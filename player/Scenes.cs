@@ -65,7 +65,10 @@ public static class Scenes
 
 	static void MenuHouse()
 	{
-		MakeCamera(-66.5f, 12).gameObject.AddComponent<CameraAnimated>();
+		Camera camera = MakeCamera(-66.5f, 12);
+		camera.gameObject.AddComponent<CameraAnimated>();
+		// The menu's buttons stand on a screen-space canvas: they move with the camera.
+		GameObject canvas = Make("Canvas", camera.gameObject, 0, 0, 10);
 		Make("EventSystem").AddComponent<EventSystem>();
 		GameObject input = Make("Input");
 		input.AddComponent<TouchTracer>();
@@ -100,16 +103,16 @@ public static class Scenes
 			return item;
 		}).ToArray();
 
-		GameObject play = Make("PlayButton");
+		GameObject play = Make("PlayButton", canvas);
 		Anim(play);
 		play.AddComponent<hackUIDisablePlay>();
 		play.AddComponent<UIButtonSndComponent>().m_ClickSnd = "event:/Menu/Click";
 		play.AddComponent<Button>().onClick.AddListener(master.GotoPlay);
 		Click<UIButtonSndComponent>(play, s => s.PlayClick);
 		Click<BtnController>(play, b => b.Action);
-		Click<UiButtonSkip>(Make("SkipButton"), s => s.StopStory);
+		Click<UiButtonSkip>(Make("SkipButton", canvas), s => s.StopStory);
 
-		GameObject languages = Make("Languages");
+		GameObject languages = Make("Languages", canvas);
 		Anim(languages);
 		foreach (LangMaster.eLocales locale in Enum.GetValues(typeof(LangMaster.eLocales)))
 		{
@@ -127,9 +130,9 @@ public static class Scenes
 		GameObject carousel = Make("Carousel", null, 30, 100);
 		carousel.AddComponent<Carousel>().m_Items = Enumerable.Range(0, 3).Select(i => Make("CarouselItem" + i, carousel).transform).ToArray();
 
-		GameObject restore = Make("Restore");
+		GameObject restore = Make("Restore", canvas);
 		Click<RestorePurchasesButton>(restore, r => r.RestorePurchases).m_buttonTitle = Make("RestoreTitle", restore).AddComponent<Text>();
-		GameObject shop = Make("ShopItem");
+		GameObject shop = Make("ShopItem", canvas);
 		shop.AddComponent<Image>();
 		shop.AddComponent<PurchasesMenuButton>();
 		Click<AndroidProductListItem>(shop, p => p.Purchase).m_productId = "character_3";
@@ -148,7 +151,7 @@ public static class Scenes
 		product.m_animationTrigger = "Unlock";
 		product.m_board = board;
 
-		GameObject promo = Make("Promo");
+		GameObject promo = Make("Promo", canvas);
 		promo.AddComponent<Image>();
 		promo.AddComponent<UIButtonMoreGames>();
 		Click<webPromo>(promo, p => p.ShowMoreApps);
@@ -157,13 +160,13 @@ public static class Scenes
 		firstRun.AddComponent<RunCountActivator>();
 		Make("FirstRunHint", firstRun);
 
-		GameObject settings = Make("Settings");
+		GameObject settings = Make("Settings", canvas);
 		GameObject back = Make("SettingsBack", settings);
 		back.AddComponent<Button>().onClick.AddListener(() => settings.SetActive(false));
 		settings.AddComponent<BackButtonScreen>().m_backButton = back.GetComponent<Button>();
 		settings.SetActive(false);
-		Make("SettingsButton").AddComponent<Button>().onClick.AddListener(() => settings.SetActive(true));
-		GameObject fps = Make("FPS");
+		Make("SettingsButton", canvas).AddComponent<Button>().onClick.AddListener(() => settings.SetActive(true));
+		GameObject fps = Make("FPS", canvas);
 		fps.AddComponent<Text>();
 		Click<FPS>(fps, f => f.FlipRate);
 	}

@@ -11,7 +11,7 @@ public class DayJobTests : GameTest
 	public void RoomsRunToTheEndAndBackToTheMenuWithTheDayDone()
 	{
 		Host.LoadScene("MenuHouse");
-		Run("wait 0.1", "send Menu StartMenu", "tap House2", "wait 4");
+		Run("wait 0.1", "send Menu StartMenu", "tap House5", "wait 4");
 		foreach (string room in new[] { "Bedroom", "Bathroom", "Kitchen", "Hall" })
 		{
 			Assert.True(Said("room START " + room));
@@ -21,14 +21,16 @@ public class DayJobTests : GameTest
 		Assert.Contains(Lines, l => l.EndsWith(" trigger Wave"));
 		Run("wait 2");
 		Assert.Equal("[scene] MenuHouse", Lines.Last(l => l.StartsWith("[scene]")));
-		Assert.True(Singleton<MenuStatic>.Instance.IsSceneComplete(2));
+		Assert.True(Singleton<MenuStatic>.Instance.IsSceneComplete(5));
 	}
 
 	[Fact]
 	public void HomeButtonFadesToTheMenuAndTheDayResumesInItsRoom()
 	{
 		Host.LoadScene("Day");
-		Run("wait 4", "tap BedroomDoor", "wait 5", "click HomeButton", "wait 1");
+		Run("wait 4", "click HomeButton");
+		Assert.True(Said("HomeButton is off screen"));
+		Run("tap BedroomDoor", "wait 5", "click HomeButton", "wait 1");
 		Assert.True(Said("[scene] MenuHouse"));
 		Assert.Equal(1, Singleton<MenuStatic>.Instance.GetSceneRoomComplete(5));
 

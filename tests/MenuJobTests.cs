@@ -40,23 +40,27 @@ public class MenuJobTests : GameTest
 	[Fact]
 	public void SwipeBrowsesTheHouses()
 	{
-		Run("send Menu StartMenu", "swipe 0 300", "wait 2");
-		float spot = Get<HouseCamera>("Menu").m_CurSpotT;
-		Assert.True(spot < 4, "spot " + spot);
-		Assert.True(Camera.main.transform.position.y < 80);
-		Assert.False(Said("[scene] Day"));
+		Run("send Menu StartMenu", "wait 1", "swipe 0 200", "wait 2");
+		Assert.Equal(40f, Camera.main.transform.position.y, 0);
+		Run("swipe 0 -150", "wait 2");
+		Assert.Equal(80f, Camera.main.transform.position.y, 0);
+		Assert.Equal(3, Count("[fmod] start event:/Menu/Change"));
+		Run("swipe 0 10", "wait 0.5");
+		Assert.True(Said("[scene] Day"));
+		Assert.Equal(4, Singleton<MenuStatic>.Instance.m_SceneSelected);
 	}
 
 	[Fact]
 	public void TappingAHouseStartsItsDayAndACompletedOneWaves()
 	{
-		Run("tap House5");
+		Run("tap House0");
 		Assert.False(Said("[scene] Day"));
 		Run("send Menu StartMenu", "tap House5");
 		Assert.True(Said("[scene] Day"));
 		Assert.Equal(5, Singleton<MenuStatic>.Instance.m_SceneSelected);
 
 		Singleton<MenuStatic>.Instance.m_ScenesProgress[3] = 10;
+		Singleton<MenuStatic>.Instance.m_SceneSelected = 3;
 		Host.LoadScene("MenuHouse");
 		Lines.Clear();
 		Run("wait 0.1", "send Menu StartMenu", "tap House3");
@@ -107,6 +111,9 @@ public class MenuJobTests : GameTest
 		Run("send Env SunIsUp", "send Menu StartMenu");
 		Assert.True(Find("FirstRunHint").activeSelf);
 		Assert.False(Find("PlayButton").activeSelf);
+		Run("click PlayButton");
+		Assert.True(Said("PlayButton is hidden"));
+		Assert.False(Said("[fmod] start event:/Menu/Click"));
 
 		Restart("MenuHouse");
 		Run("wait 0.1");
@@ -116,8 +123,6 @@ public class MenuJobTests : GameTest
 	[Fact]
 	public void LockedCharacterGoesThroughTheGateToTheStoreAndStaysLockedUnpaid()
 	{
-		Run("tap LockedSlot");
-		Assert.Null(Find("GateCanvas(Clone)"));
 		Run("send Menu StartMenu", "tap LockedSlot");
 		Assert.NotNull(Find("GateCanvas(Clone)"));
 		AnswerGate();

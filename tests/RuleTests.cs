@@ -59,10 +59,19 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void PlayerRunsTheFirstFrameBeforeTheFirstCommand()
+	{
+		System.Console.SetIn(new System.IO.StringReader("send Menu StartMenu"));
+		Program.Main();
+		Assert.DoesNotContain(Lines, l => l.StartsWith("ERROR"));
+		Assert.True(Get<MenuMaster>("Menu").isSelectMode);
+	}
+
+	[Fact]
 	public void HouseTapThatMovedFarIsASwipeNotAStart()
 	{
 		Host.LoadScene("MenuHouse");
-		Run("wait 0.1", "send Menu StartMenu", "drag House5 Restore");
+		Run("wait 0.1", "send Menu StartMenu", "drag House5 LockedSlot");
 		Assert.Contains(Lines, l => l.StartsWith("touchDelta "));
 		Assert.False(Said("[scene] Day"));
 	}
