@@ -127,16 +127,23 @@ public static class Commands
 
 	static void Show(GameObject go)
 	{
-		Host.Write(go.name + ": active=" + go.activeSelf + " inHierarchy=" + go.activeInHierarchy + " position=" + go.transform.position);
+		Host.Write(go.name + ": active=" + go.activeSelf + " inHierarchy=" + go.activeInHierarchy + " position=" + go.transform.position.ToString("F4"));
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			var values = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => new { f.Name, Type = f.FieldType, Get = (Func<object>)(() => f.GetValue(c)), f.DeclaringType })
 				.Concat(c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanRead && p.GetIndexParameters().Length == 0)
 					.Select(p => new { p.Name, Type = p.PropertyType, Get = (Func<object>)(() => p.GetValue(c)), p.DeclaringType }))
 				.Where(v => v.DeclaringType != typeof(UnityEngine.Object) && v.DeclaringType != typeof(Component) && Simple(v.Type))
-				.Select(v => v.Name + "=" + v.Get());
+				.Select(v => v.Name + "=" + Text(v.Get()));
 			Host.Write("  " + c.GetType().Name + ": " + string.Join(", ", values));
 		}
+	}
+
+	static string Text(object value)
+	{
+		if (value is Vector3) return ((Vector3)value).ToString("F4");
+		if (value is Vector2) return ((Vector2)value).ToString("F4");
+		return Convert.ToString(value, CultureInfo.InvariantCulture);
 	}
 
 	static bool Simple(Type t)

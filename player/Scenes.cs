@@ -1,6 +1,7 @@
 // The scenes MenuHouse and Day and the prefabs, built in code from the project's own classes as Unity's
 // scene files would hold them: objects, inspector fields, button bindings, colliders on the Touchable layer.
 using System;
+using System.Globalization;
 using System.Linq;
 using DorteTroUtils;
 using UnityEngine;
@@ -192,6 +193,7 @@ public static class Scenes
 		// The character, its two kids and the face it is touched and washed on.
 		GameObject character = Make("Character");
 		GameObject head = Make("Head", character, 0, 2);
+		Anim(head);
 		head.AddComponent<MainHead>();
 		head.AddComponent<DragRecieverHead>().m_SpongeParticles = Make("SpongeFx", head).AddComponent<ParticleSystem>();
 		Box(head, 4, 4, 1, true);
@@ -209,9 +211,20 @@ public static class Scenes
 			context.m_Head = head.transform;
 			context.m_Mouth = mouth.transform;
 			context.m_PrimaryActiveSpot = primarySpot;
-			context.m_ToothComplete = i == 0 ? paste : null;
+			context.m_ToothComplete = paste;
 			return context;
 		}).ToArray();
+		// CharSwitchLERP is the switcher of a scene that uses it instead of CharSwitch: here it drives a pair of its own.
+		CharSwitchLERP lerp = Make("CharSwitchLerp").AddComponent<CharSwitchLERP>();
+		lerp.m_Chars = new[] { "LerpKid", "LerpKid2" }.Select((kidName, i) =>
+		{
+			CharSwitchContext context = Make(kidName, null, 10 + i * 2, 4).AddComponent<CharSwitchContext>();
+			context.m_Animator = Anim(context.gameObject);
+			context.m_Head = head.transform;
+			return context;
+		}).ToArray();
+		lerp.m_PrimaryActiveSpot = Make("LerpPrimarySpot", null, 10, 2).transform;
+		lerp.m_SecondaryActiveSpot = Make("LerpSecondarySpot", null, 12, 2).transform;
 		MainCharacter main = character.AddComponent<MainCharacter>();
 		main.m_Animator = kids[0].m_Animator;
 		main.m_Secondary = kids[1].m_Animator;
@@ -240,10 +253,6 @@ public static class Scenes
 		CharSwitch charSwitch = Make("CharSwitch").AddComponent<CharSwitch>();
 		charSwitch.m_Chars = kids;
 		charSwitch.m_SecondaryActiveSpot = Make("SecondarySpot", null, 5, -1).transform;
-		CharSwitchLERP lerp = Make("CharSwitchLerp").AddComponent<CharSwitchLERP>();
-		lerp.m_Chars = kids;
-		lerp.m_PrimaryActiveSpot = primarySpot;
-		lerp.m_SecondaryActiveSpot = charSwitch.m_SecondaryActiveSpot;
 
 		// The rooms, walked in order; each has a prop and a door that slide in and out.
 		GameObject roomMaster = Make("RoomMaster");
@@ -301,7 +310,7 @@ public static class Scenes
 		glassSound.m_DeActivationSnd = "event:/Day/WaterOff";
 		foreach (Vector2 spot in new[] { new Vector2(3, -2.25f), new Vector2(1.5f, -1.4f) })
 		{
-			GameObject dirt = Make("Spot" + spot.x, bathroom, spot.x, spot.y);
+			GameObject dirt = Make("Spot" + spot.x.ToString(CultureInfo.InvariantCulture), bathroom, spot.x, spot.y);
 			dirt.AddComponent<SpriteRenderer>();
 			dirt.AddComponent<Washable>();
 			Box(dirt, 1.2f, 1.2f, 10, true);

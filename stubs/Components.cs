@@ -130,6 +130,16 @@ namespace UnityEngine
 		Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
 		Dictionary<string, int> m_Triggers = new Dictionary<string, int>();
 		string m_State;
+		bool m_Posed;
+		Quaternion m_RestRotation;
+
+		// As an animator writes its pose after Update, the rotation its object had on its first frame is written back each frame.
+		internal void WritePose()
+		{
+			if (!m_Posed) m_RestRotation = transform.localRotation;
+			transform.localRotation = m_RestRotation;
+			m_Posed = true;
+		}
 
 		public void SetTrigger(string name)
 		{

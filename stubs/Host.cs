@@ -110,6 +110,8 @@ namespace UnityEngine
 				s_Later.Remove(later);
 				if (later.Item1) later.Item3();
 			}
+			foreach (Animator animator in s_Objects.ToArray().SelectMany(go => go.m_Components.OfType<Animator>()).ToArray())
+				if (animator.isActiveAndEnabled) animator.WritePose();
 			Each("LateUpdate");
 			while (s_ToDestroy.Count > 0)
 			{

@@ -135,14 +135,23 @@ public class DayJobTests : GameTest
 		Host.LoadScene("Day");
 		Run("wait 4", "tap Head", "wait 1");
 		Assert.Equal("Kid", Character.m_Animator.name);
-		Run("send CharSwitchLerp SWitch", "wait 1");
-		Assert.Equal("Kid2", Character.m_Animator.name);
-		Assert.True(Find("Kid2").transform.position.x < 0.5f);
 
 		EnterRoom(1);
-		Run("wait 1", "tap Head", "wait 1");
+		Lines.Clear();
+		Run("tap Head", "tap Head", "wait 1");
+		Assert.Equal(1, Count("[anim] Kid trigger ForceIdle"));
 		Assert.Equal("Kid2", Character.m_Animator.name);
-		Assert.Same(Find("Mouth").transform, Character.Mouth());
+		Assert.True(Vector3.Distance(new Vector3(5, -1, 0), Find("Kid").transform.position) < 0.01f);
+		Assert.True(Vector3.Distance(new Vector3(-2, -1, 0), Find("Kid2").transform.position) < 0.01f);
+		Run("drag Toothbrush Mouth 2.5", "drag Sponge Head 0.5", "wait 1");
+		Assert.True(Said("[anim] Kid2 OpenMouth=true"));
+		Assert.True(Said("[anim] Kid2 Joy=true"));
+		Assert.False(Get<ParticleSystem>("Foam").isPlaying);
+
+		Run("send CharSwitchLerp SWitch", "wait 1");
+		Assert.Equal("LerpKid2", Character.m_Animator.name);
+		Assert.True(Vector3.Distance(Find("LerpPrimarySpot").transform.position, Find("LerpKid2").transform.position) < 0.1f);
+		Assert.True(Vector3.Distance(new Vector3(5, -1, 0), Find("Kid").transform.position) < 0.01f);
 	}
 
 	[Fact]
@@ -183,8 +192,16 @@ public class DayJobTests : GameTest
 		Assert.True(mood.r > mood.g && mood.r > mood.b);
 		Assert.NotEqual(-0.8f, Find("LeftEye").transform.localPosition.x);
 
-		Run("tap BedroomDoor", "wait 6");
-		Assert.NotEqual(0f, Find("Head").transform.localEulerAngles.y);
+		Assert.Equal(0f, Find("Head").transform.localEulerAngles.y);
+
+		Run("tap BedroomDoor", "wait 5");
+		float[] angles = Enumerable.Range(0, 8).Select(i =>
+		{
+			Run("wait 0.4");
+			return Find("Head").transform.localEulerAngles.y;
+		}).ToArray();
+		Assert.All(angles, a => Assert.InRange(a, 0f, 10.001f));
+		Assert.NotEqual(angles.Min(), angles.Max());
 	}
 
 	[Fact]
