@@ -72,6 +72,11 @@ public static class Commands
 				else Host.PressButton(w[1]);
 				Host.Step();
 				return;
+			case "set":
+				if (!Find(w[1], out target)) return;
+				Set(target, w[2], string.Join(" ", w.Skip(3)));
+				Host.Step();
+				return;
 			case "show":
 				if (Find(w[1], out target)) Show(target);
 				return;
@@ -135,8 +140,35 @@ public static class Commands
 					.Select(p => new { p.Name, Type = p.PropertyType, Get = (Func<object>)(() => p.GetValue(c)), p.DeclaringType }))
 				.Where(v => v.DeclaringType != typeof(UnityEngine.Object) && v.DeclaringType != typeof(Component) && Simple(v.Type))
 				.Select(v => v.Name + "=" + Text(v.Get()));
-			Host.Write("  " + c.GetType().Name + ": " + string.Join(", ", values));
+			Host.Write("  " + c.GetType().Name + ": " + string.Join(", ", values.Concat(Drawn(c))));
 		}
+	}
+
+	// An animation curve's write: the first component with a public field or property of that name takes the value.
+	static void Set(GameObject go, string member, string value)
+	{
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			FieldInfo field = c.GetType().GetField(member, BindingFlags.Public | BindingFlags.Instance);
+			PropertyInfo property = c.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance);
+			Type type = field != null ? field.FieldType : property != null && property.CanWrite ? property.PropertyType : null;
+			if (type == null) continue;
+			object converted = type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+			if (field != null) field.SetValue(c, converted);
+			else property.SetValue(c, converted);
+			return;
+		}
+		Host.Write("no field " + member + " on " + go.name);
+	}
+
+	// What a renderer, a mesh or an image would draw.
+	static string[] Drawn(Component c)
+	{
+		if (c is Renderer) return new[] { "material.color=" + ((Renderer)c).material.color };
+		if (c is MeshFilter) return new[] { "mesh.bounds.center=" + Text(((MeshFilter)c).mesh.bounds.center), "mesh.bounds.size=" + Text(((MeshFilter)c).mesh.bounds.size) };
+		Image image = c as Image;
+		if (image != null && image.sprite) return new[] { "sprite=" + Text(image.sprite.rect.width) + "x" + Text(image.sprite.rect.height) };
+		return new string[0];
 	}
 
 	static string Text(object value)

@@ -127,7 +127,12 @@ public static class Scenes
 			Make(locale.ToString(), logo).AddComponent<SpriteRenderer>();
 
 		GameObject stars = Make("Stars");
-		stars.AddComponent<StarsAni>().m_Sprites = new[] { Make("Star0", stars).AddComponent<SpriteRenderer>(), Make("Star1", stars).AddComponent<SpriteRenderer>() };
+		stars.AddComponent<StarsAni>().m_Sprites = new[] { new Color(1, 0.9f, 0.5f), new Color(0.6f, 0.8f, 1) }.Select((color, i) =>
+		{
+			SpriteRenderer star = Make("Star" + i, stars).AddComponent<SpriteRenderer>();
+			star.color = color;
+			return star;
+		}).ToArray();
 		GameObject carousel = Make("Carousel", null, 30, 100);
 		carousel.AddComponent<Carousel>().m_Items = Enumerable.Range(0, 3).Select(i => Make("CarouselItem" + i, carousel).transform).ToArray();
 
@@ -208,6 +213,7 @@ public static class Scenes
 		{
 			CharSwitchContext context = Make(kidName, character, i * 4).AddComponent<CharSwitchContext>();
 			context.m_Animator = Anim(context.gameObject);
+			context.gameObject.AddComponent<SpriteRenderer>();
 			context.m_Head = head.transform;
 			context.m_Mouth = mouth.transform;
 			context.m_PrimaryActiveSpot = primarySpot;
@@ -243,7 +249,7 @@ public static class Scenes
 		sound.m_CloseMouth = "event:/Day/CloseMouth";
 		sound.m_BadFoodIn = "event:/Day/BadFoodIn";
 		sound.m_BadFoodOut = "event:/Day/BadFoodOut";
-		character.AddComponent<MainCharColor>().m_Materials = new[] { new Material() };
+		character.AddComponent<MainCharColor>().m_Materials = kids.Select(kid => kid.GetComponent<SpriteRenderer>().material).ToArray();
 		MainCharBreath breath = character.AddComponent<MainCharBreath>();
 		breath.m_BreathSnd = "event:/Day/Breath";
 		character.AddComponent<MainCharacterStats>();
@@ -336,9 +342,8 @@ public static class Scenes
 		music.m_ActiveLoop = "event:/Day/Music";
 		music.m_IsLoco = true;
 		GameObject bell = Make("Bell", hall);
-		bell.AddComponent<AudioSource>();
-		bell.AddComponent<AudioSource>();
-		bell.AddComponent<AudioSource>();
+		foreach (string clip in new[] { "Bell1", "Bell2", "Bell3" })
+			bell.AddComponent<AudioSource>().clip = new AudioClip { name = clip };
 		bell.AddComponent<SoundRandom>().m_Sounds = new AudioSource[0];
 		GameObject steam = Make("Steam", hall);
 		steam.AddComponent<ParticleSystem>();

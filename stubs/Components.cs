@@ -206,9 +206,12 @@ namespace UnityEngine
 		public bool IsAlive(bool withChildren) { return Time.time < m_PlayedAt + duration; }
 	}
 
+	public class AudioClip : Object { }
+
 	public class AudioSource : Behaviour
 	{
-		public void Play() { Host.Write("[audio] " + name); }
+		public AudioClip clip;
+		public void Play() { if (clip) Host.Write("[audio] " + name + " " + clip.name); }
 	}
 
 	public class Material : Object
@@ -296,6 +299,7 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture;
+		public Rect rect;
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
@@ -304,7 +308,7 @@ namespace UnityEngine
 				Debug.LogError("Could not create sprite: the rectangle lies outside the " + texture.width + "x" + texture.height + " texture.");
 				return null;
 			}
-			return new Sprite { texture = texture };
+			return new Sprite { texture = texture, rect = rect };
 		}
 	}
 }

@@ -188,7 +188,7 @@ public class DayJobTests : GameTest
 	{
 		Host.LoadScene("Day");
 		Run("wait 4", "tap Head", "wait 0.5");
-		Color mood = Character.GetComponent<MainCharColor>().m_Materials[0].color;
+		Color mood = Get<SpriteRenderer>("Kid").material.color;
 		Assert.True(mood.r > mood.g && mood.r > mood.b);
 		Assert.NotEqual(-0.8f, Find("LeftEye").transform.localPosition.x);
 
@@ -202,6 +202,10 @@ public class DayJobTests : GameTest
 		}).ToArray();
 		Assert.All(angles, a => Assert.InRange(a, 0f, 10.001f));
 		Assert.NotEqual(angles.Min(), angles.Max());
+
+		Run("send Character OpenMouthN 5", "wait 2");
+		mood = Get<SpriteRenderer>("Kid").material.color;
+		Assert.True(mood.b > mood.r && mood.b > mood.g);
 	}
 
 	[Fact]
@@ -213,8 +217,10 @@ public class DayJobTests : GameTest
 		Assert.False(Get<ParticleSystem>("Steam").isPlaying);
 		Run("send Steam Play");
 		Assert.True(Get<ParticleSystem>("Steam").isPlaying);
-		Run("send Bell PlaySound", "send Bell PlaySound");
-		Assert.Equal(2, Count("[audio] Bell"));
+		Run("send Bell PlaySound", "send Bell PlaySound", "send Bell PlaySound");
+		int[] played = Lines.Where(l => l.StartsWith("[audio] Bell Bell")).Select(l => l.Last() - '1').ToArray();
+		Assert.InRange(played[0], 0, 1);
+		Assert.Equal(new[] { played[0], (played[0] + 1) % 3, (played[0] + 2) % 3 }, played);
 		Assert.Equal(500f, Get<MeshFilter>("GlowMesh").mesh.bounds.size.x);
 	}
 

@@ -219,8 +219,8 @@ public class MenuJobTests : GameTest
 		Assert.True(carousel.m_CurPos > 1);
 		Assert.Equal(20f, Vector3.Distance(carousel.transform.position, Find("CarouselItem1").transform.position), 3);
 
-		Get<StarsAni>("Stars").m_AnimatedA = 0.4f;
-		Run("wait 0.1");
-		Assert.Equal(0.4f, Get<SpriteRenderer>("Star1").color.a);
+		Color own = Get<SpriteRenderer>("Star1").color;
+		Run("set Stars m_AnimatedA 0.4", "wait 0.1");
+		Assert.Equal(new Color(own.r, own.g, own.b, 0.4f), Get<SpriteRenderer>("Star1").color);
 	}
 }

@@ -221,6 +221,7 @@ public class RuleTests : GameTest
 		Run("wait 0.1");
 		Assert.True(Said("unity--------have"));
 		Assert.Equal(200, Get<UnityEngine.UI.Image>("Promo").sprite.texture.width);
+		Assert.Equal(158, Get<UnityEngine.UI.Image>("Promo").sprite.rect.width);
 	}
 
 	[Fact]
