@@ -211,10 +211,8 @@ public static class Scenes
 		Transform primarySpot = Make("PrimarySpot", null, -2, -1).transform;
 		CharSwitchContext[] kids = new[] { "Kid", "Kid2" }.Select((kidName, i) =>
 		{
-			CharSwitchContext context = Make(kidName, character, i * 4).AddComponent<CharSwitchContext>();
-			context.m_Animator = Anim(context.gameObject);
+			CharSwitchContext context = Kid(Make(kidName, character, i * 4), head);
 			context.gameObject.AddComponent<SpriteRenderer>();
-			context.m_Head = head.transform;
 			context.m_Mouth = mouth.transform;
 			context.m_PrimaryActiveSpot = primarySpot;
 			context.m_ToothComplete = paste;
@@ -222,13 +220,7 @@ public static class Scenes
 		}).ToArray();
 		// CharSwitchLERP is the switcher of a scene that uses it instead of CharSwitch: here it drives a pair of its own.
 		CharSwitchLERP lerp = Make("CharSwitchLerp").AddComponent<CharSwitchLERP>();
-		lerp.m_Chars = new[] { "LerpKid", "LerpKid2" }.Select((kidName, i) =>
-		{
-			CharSwitchContext context = Make(kidName, null, 10 + i * 2, 4).AddComponent<CharSwitchContext>();
-			context.m_Animator = Anim(context.gameObject);
-			context.m_Head = head.transform;
-			return context;
-		}).ToArray();
+		lerp.m_Chars = new[] { Kid(Make("LerpKid", null, 10, 4), head), Kid(Make("LerpKid2", null, 12, 4), head) };
 		lerp.m_PrimaryActiveSpot = Make("LerpPrimarySpot", null, 10, 2).transform;
 		lerp.m_SecondaryActiveSpot = Make("LerpSecondarySpot", null, 12, 2).transform;
 		MainCharacter main = character.AddComponent<MainCharacter>();
@@ -375,6 +367,15 @@ public static class Scenes
 		GameObject charTest = Touch(Make("CharAniTest", null, -10, 7), 1, 1);
 		charTest.AddComponent<_charAniTest>();
 		Anim(Make("CharAniTestKid", charTest));
+	}
+
+	// A kid of the character: its own animator, the character's head.
+	static CharSwitchContext Kid(GameObject kid, GameObject head)
+	{
+		CharSwitchContext context = kid.AddComponent<CharSwitchContext>();
+		context.m_Animator = Anim(kid);
+		context.m_Head = head.transform;
+		return context;
 	}
 
 	static GameObject Transition(GameObject prop)

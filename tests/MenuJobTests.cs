@@ -12,13 +12,11 @@ public class MenuJobTests : GameTest
 		Run("wait 0.1");
 	}
 
-	int AnswerGate(int offset = 0)
+	void AnswerGate()
 	{
 		Run("wait 0.1");
 		string[] question = Get<Text>("Question").text.Split(' ');
-		int answer = int.Parse(question[0]) * int.Parse(question[2]) + offset;
-		Run("send GateCanvas(Clone) Answer " + answer);
-		return answer;
+		Run("send GateCanvas(Clone) Answer " + int.Parse(question[0]) * int.Parse(question[2]));
 	}
 
 	[Fact]
