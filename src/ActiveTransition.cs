@@ -105,7 +105,7 @@ public class ActiveTransition : MonoBehaviour
 	
 	void UpdateEnter() {
 		// Eases from the drop height down to the rest height.
-		float newY = (m_Ease(m_DropInHeight, m_RefPos.y, Mathf.Min(1, m_InT)));
+		float newY = (m_Ease(m_RefPos.y + m_DropInHeight, m_RefPos.y, Mathf.Min(1, m_InT)));
 		
 		// Undershoot below rest is mirrored upwards so a spring ease bounces instead of sinking.
 		if (newY < m_RefPos.y) {// bounce in case
@@ -175,6 +175,12 @@ public class ActiveTransition : MonoBehaviour
 		if (Singleton<RoomMaster>.isExisting) {
 			RoomMaster.s_DeligatesLeave -= Leave;
 			RoomMaster.s_DeligatesLeaveFinalScene -= Leave;
+		}
+		if (m_EnterEvent != null) {
+			m_EnterEvent.release();
+		}
+		if (m_LeaveEvent != null) {
+			m_LeaveEvent.release();
 		}
 	}
 }

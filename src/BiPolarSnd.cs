@@ -23,6 +23,15 @@ public class BiPolarSnd : MonoBehaviour {
             m_DeActivationEvent = FMODUnity.RuntimeManager.CreateInstance(m_DeActivationSnd);
     }
 
+    void OnDestroy()
+    {
+        if (m_ActivationEvent != null)
+            m_ActivationEvent.release();
+
+        if (m_DeActivationEvent != null)
+            m_DeActivationEvent.release();
+    }
+
     public void DragActorDragStart()
     {
         if (m_ActivationEvent != null)

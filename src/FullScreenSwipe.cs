@@ -12,13 +12,13 @@ public class FullScreenSwipe : Singleton<FullScreenSwipe> {
 	{
 		// Counts as touched only with exactly one touch, so pinches do not read as swipes.
 		m_IsTouched = Singleton<InputMaster>.Instance.GetTouchesCount() == 1;
+		m_SwipeValue.Set(0, 0);
 		for (int cao = 0; cao < Singleton<InputMaster>.Instance.GetTouchesCount(); cao++) {
 			InputMaster.ATouch touch = Singleton<InputMaster>.Instance.GetTouch(cao);
 
 			if (touch.phase == TouchPhase.Moved && InputMaster.IsOverUI(touch) == false)
 			{
-				// Keeps the last value when nothing moves, so swipe stays stale until the next
-				// move over non-UI.
+				// Only a move over non-UI this frame counts; otherwise swipe is zero.
 				m_SwipeValue = touch.deltaPosition;
 				break;
 			}

@@ -39,6 +39,12 @@ public class HouseCamera : MonoBehaviour {
 		InitItemStates();
 	}
 	
+	void OnDestroy() {
+		if (m_ChangeEvent != null) {
+			m_ChangeEvent.release();
+		}
+	}
+	
 	void InitItemStates() {
 		for (int i=0; i<m_MenuItems.Length; i++) {
 			m_MenuItems[i].SetIdx(i);
@@ -113,6 +119,7 @@ public class HouseCamera : MonoBehaviour {
 	public void StartMenuModeSkipMove(bool startMenu) {
 		// m_SceneSelected must be a valid index into m_MenuItems or the lookup below throws.
 		m_CurSpotT			= (float)Singleton<MenuStatic>.Instance.m_SceneSelected;
+		m_CurrentIdx		= Singleton<MenuStatic>.Instance.m_SceneSelected;
 		m_MenuMode 			= startMenu;
 		m_CameraControlled.m_IsControlled = startMenu;
 		

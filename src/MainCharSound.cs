@@ -129,8 +129,10 @@ public class MainCharSound : MonoBehaviour {
     	// The localized path is resolved by LangMaster before the event is created.
     	string fullAssetPath =	LangMaster.Instance.GetFullSoundAssetStr ( m_WakeUpVOLocalized );
 		FMOD.Studio.EventInstance vo = FMODUnity.RuntimeManager.CreateInstance( fullAssetPath );
-		if ( vo != null ) 
+		if ( vo != null ) {
 			vo.start();
+			vo.release();
+		}
 	}
 
     public void PokaPoka() {
@@ -138,12 +140,15 @@ public class MainCharSound : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Creates a fresh instance per call, so overlapping plays do not cut each other off.
+    /// Creates a fresh instance per call, so overlapping plays do not cut each other off; each is
+    /// released once started, so it frees itself when it has played.
     /// </summary>
     void DoPlaySound( string soundRes ) {
         if ( soundRes == string.Empty ) return;
         FMOD.Studio.EventInstance fm = FMODUnity.RuntimeManager.CreateInstance( soundRes );
-        if ( fm != null ) 
+        if ( fm != null ) {
             fm.start();
+            fm.release();
+        }
     }
 }

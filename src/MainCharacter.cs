@@ -303,7 +303,6 @@ public class MainCharacter : Singleton<MainCharacter> {
 			// A trigger id of 0 or less uses the new counter value, so the trigger name follows
 			// the sleep stage, e.g. WakeUp01 after the first accepted call from 0.
 			m_Animator.SetTrigger("WakeUp0" + ( animationTriggerId < 1? m_SleepCount :animationTriggerId ) );	
-            m_SoundComponent.WakeUpStep( m_SleepCount - 1 );
 
 			if ( m_Secondary ) {
 				// The secondary follows one second later, reading m_SleepCount at that time.

@@ -85,7 +85,11 @@ public class MenuMaster : Singleton<MenuMaster> {
 		
 		string soundPath = Singleton<LangMaster>.Instance.GetFullSoundAssetStr(m_StorySoundStr);
 
-		// A new instance is created on each call; the earlier one is not released here.
+		// A new instance is created on each call; the earlier one is stopped and released first.
+		StopStorySound();
+		if (m_StorySoundEvent != null) {
+			m_StorySoundEvent.release();
+		}
 		m_StorySoundEvent = FMODUnity.RuntimeManager.CreateInstance(soundPath);
 		
 		if (m_StorySoundEvent != null) {

@@ -14,9 +14,11 @@ public class NextRoomBtn : MonoBehaviour {
     public Vector3 m_OffScreen = new Vector3(120.0f, 0.0f, 0.0f);
     public float m_TimeOut = 5;
     public float m_Smooth = 0.1f;
+    float m_Delay;
 
     void Start()
     {
+        m_Delay = m_TimeOut;
         m_OnScreenPos = transform.position;
         transform.position += m_OffScreen;
     }
@@ -29,16 +31,17 @@ public class NextRoomBtn : MonoBehaviour {
             return;
         }
 
-        // While the room is incomplete, the button slides back off and the appear sound is
-        // re-armed for the next completion.
+        // While the room is incomplete, the button slides back off, and the wait and the appear
+        // sound are re-armed for the next completion.
         if (!RoomMaster.isRoomComplete)
         {
+            m_TimeOut = m_Delay;
             m_ApearSndDone = false;
             transform.position = Vector3.Lerp(transform.position, m_OnScreenPos + m_OffScreen, m_Smooth);
             return;
         }
 
-        // m_TimeOut is never reset, so the 5 s wait applies only to the first completed room.
+        // Each completed room waits m_TimeOut seconds before the button comes in.
         m_TimeOut -= Time.deltaTime;
         if (m_TimeOut > 0.0f)
             return;

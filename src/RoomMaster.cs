@@ -131,6 +131,9 @@ public class RoomMaster : Singleton<RoomMaster>
 
     public void NextRoom()
     {
+        // While the next room waits to enter (still inactive), the room already left is not left again.
+        if (!m_Rooms [m_RoomIdx].gameObject.activeSelf)
+            return;
 
         // With 3 rooms, NextRoom from index 2 runs the ending instead of entering another room.
         if (m_RoomIdx >= m_Rooms.Length - 1)
@@ -176,5 +179,7 @@ public class RoomMaster : Singleton<RoomMaster>
     void OnDestroy()
     {
         StopAmbientLoop();
+        if (m_TxSoundEvent != null)
+            m_TxSoundEvent.release();
     }
 }

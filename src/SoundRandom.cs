@@ -13,8 +13,8 @@ public class SoundRandom : MonoBehaviour {
     {
         if(m_Sounds.Length == 0)
             m_Sounds = GetComponents<AudioSource>();
-        // The int overload excludes the max, so with 3 sources the start is 0 or 1.
-        m_LastSoundIdx = Random.Range(0, m_Sounds.Length - 1);
+        // The int overload excludes the max, so with 3 sources the start is 0, 1 or 2.
+        m_LastSoundIdx = Random.Range(0, m_Sounds.Length);
     }
 
     public void PlaySound()

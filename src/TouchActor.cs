@@ -127,7 +127,7 @@ public class TouchActor : Touchable
 				m_Controlled.SetActive(false);
 				if (m_ControlledInverce != null)
 				{
-					m_ControlledInverce.SetActive(false);
+					m_ControlledInverce.SetActive(true);
 				}
 
 				break;
@@ -173,6 +173,10 @@ public class TouchActor : Touchable
 				break;
 			case eActivationType.Hold2Activate:
 				m_Controlled.SetActive(true);
+				if (m_ControlledInverce != null)
+				{
+					m_ControlledInverce.SetActive(false);
+				}
 				DoTheWork();
 				break;
 		}

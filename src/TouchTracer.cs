@@ -47,10 +47,9 @@ public class TouchTracer : Singleton<TouchTracer>
 			switch(aTouch.phase)
 			{
 			case TouchPhase.Began:
-				// Return, not break, skips every remaining touch this frame once one begins over
-				// UI.
+				// A touch that begins over UI is skipped; the other touches this frame are still routed.
 				if (InputMaster.IsOverUI(aTouch))
-					return;
+					continue;
 			
 				// A finger already owned keeps its receiver; a second Began is ignored.
 				if (m_Listeners.ContainsKey(aTouch.fingerID))

@@ -36,8 +36,7 @@ public class webPromo : MonoBehaviour {
 		{
 				
 				// The texture is created at 158x158 but LoadImage resizes it to the JPEG's real
-				// size; the sprite rect still uses 158, so a smaller image makes Sprite.Create
-				// fail.
+				// size, so the sprite takes the whole loaded texture, pivot at its centre.
 				int size = 158;
 
 				Texture2D texture = new Texture2D(size, size,TextureFormat.RGB24, false);
@@ -48,11 +47,12 @@ public class webPromo : MonoBehaviour {
 				byte[] data = new byte[fileStream.Length];
 				//给定义的流从0开始到结尾赋值
 				fileStream.Read(data,0,(int)fileStream.Length);
+				fileStream.Close();
 				//用texture 加载筐子里的流；
 				texture.LoadImage(data);
 				
 				//在图上 创建一个矩形区域 
-				Sprite  sprite =Sprite.Create(texture, new Rect(0f, 0f, size, size), new Vector2(size / 2f, size / 2f));
+				Sprite  sprite =Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 				if(sprite )
 			 	{
 					//如果 展示图片存在  将矩形区域展示在appmoreimg的image上
@@ -110,11 +110,12 @@ public class webPromo : MonoBehaviour {
 			byte[] data = new byte[fileStream.Length];
 			//给定义的流从0开始到结尾赋值
 			fileStream.Read(data,0,(int)fileStream.Length);
+			fileStream.Close();
 			//用texture 加载筐子里的流；
 			texture.LoadImage(data);
 			
 			//在图上 创建一个矩形区域 
-			Sprite  sprite =Sprite.Create(texture, new Rect(0f, 0f, size, size), new Vector2(size / 2f, size / 2f));
+			Sprite  sprite =Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 
 			 if(sprite )
 			 {

@@ -11,7 +11,8 @@ public class DayJobTests : GameTest
 	public void RoomsRunToTheEndAndBackToTheMenuWithTheDayDone()
 	{
 		Host.LoadScene("MenuHouse");
-		Run("wait 0.1", "send Menu StartMenu", "tap House5", "wait 4");
+		// The Bedroom's door is released once more while the Bathroom waits to enter.
+		Run("wait 0.1", "send Menu StartMenu", "tap House5", "wait 4", "tap BedroomDoor");
 		foreach (string room in new[] { "Bedroom", "Bathroom", "Kitchen", "Hall" })
 		{
 			Assert.True(Said("room START " + room));

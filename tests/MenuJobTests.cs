@@ -42,7 +42,7 @@ public class MenuJobTests : GameTest
 		Assert.Equal(40f, Camera.main.transform.position.y, 0);
 		Run("swipe 0 -150", "wait 2");
 		Assert.Equal(80f, Camera.main.transform.position.y, 0);
-		Assert.Equal(3, Count("[fmod] start event:/Menu/Change"));
+		Assert.Equal(2, Count("[fmod] start event:/Menu/Change"));
 		Run("swipe 0 10", "wait 0.5");
 		Assert.True(Said("[scene] Day"));
 		Assert.Equal(4, Singleton<MenuStatic>.Instance.m_SceneSelected);
@@ -169,6 +169,7 @@ public class MenuJobTests : GameTest
 		WriteImage("promo.jpg", 160);
 		Run("click Promo", "wait 1");
 		Assert.Equal(160, Get<Image>("Promo").sprite.texture.width);
+		Assert.Equal(160, Get<Image>("Promo").sprite.rect.width);
 	}
 
 	[Fact]
@@ -216,6 +217,8 @@ public class MenuJobTests : GameTest
 		Carousel carousel = Get<Carousel>("Carousel");
 		Assert.True(carousel.m_CurPos > 1);
 		Assert.Equal(20f, Vector3.Distance(carousel.transform.position, Find("CarouselItem1").transform.position), 3);
+		Run("drag Env Env 1");
+		Assert.Equal(0f, carousel.m_CurVel, 1);
 
 		Color own = Get<SpriteRenderer>("Star1").color;
 		Run("set Stars m_AnimatedA 0.4", "wait 0.1");

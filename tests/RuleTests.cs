@@ -128,7 +128,7 @@ public class RuleTests : GameTest
 		Character.WakeUp(false);
 		Character.WakeUp(false);
 		Assert.True(Said("[anim] Kid trigger WakeUp01"));
-		Assert.Equal(2, Count("[fmod] start event:/Day/WakeUp1"));
+		Assert.Equal(1, Count("[fmod] start event:/Day/WakeUp1"));
 		Run("wait 3.1");
 		Character.WakeUp(false, 2);
 		Assert.True(Said("[anim] Kid trigger WakeUp02"));
@@ -221,7 +221,7 @@ public class RuleTests : GameTest
 		Run("wait 0.1");
 		Assert.True(Said("unity--------have"));
 		Assert.Equal(200, Get<UnityEngine.UI.Image>("Promo").sprite.texture.width);
-		Assert.Equal(158, Get<UnityEngine.UI.Image>("Promo").sprite.rect.width);
+		Assert.Equal(200, Get<UnityEngine.UI.Image>("Promo").sprite.rect.width);
 	}
 
 	[Fact]
