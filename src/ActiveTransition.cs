@@ -24,7 +24,7 @@ public class ActiveTransition : MonoBehaviour
 	[FMODUnity.EventRef]
 	public string			m_LeaveSnd = string.Empty;
 	
-	    private int __dbgLEave;
+	    private int m_LeaveCount;
 	
 	public bool				isIn {
 		// Counts as in only after the entry ease has fully run past 1.
@@ -140,9 +140,9 @@ public class ActiveTransition : MonoBehaviour
 		// Leaves towards the side of the screen it is already on.
 		m_Leave2Left	= transform.position.x<0;
 		
-		    __dbgLEave++;
+		    m_LeaveCount++;
 		    // A second Leave call is ignored.
-		    if (__dbgLEave >1){
+		    if (m_LeaveCount >1){
 		        print("LEAVE ALARM!!!! "+transform.name);
 		        return;
 		    }

@@ -107,7 +107,7 @@ public class AndroidProductItem : Touchable
 
 	#endregion
 
-	private void Unlock(bool _animatied)
+	private void Unlock(bool _animated)
 	{
 		// Repeated purchase events unlock only once.
 		if (m_unlocked)
@@ -116,7 +116,7 @@ public class AndroidProductItem : Touchable
 		}
 		m_unlocked = true;
 		ActivateCharacter();
-		bool doAnimation = _animatied;
+		bool doAnimation = _animated;
 		if (doAnimation)
 		{
 			// The collider is turned off first so the gate cannot reopen during the animation.

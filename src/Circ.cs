@@ -20,7 +20,7 @@ public class Circ
         m_Head = 0;
 
         // Filling every slot leaves m_Head back at 0, so GetSum starts as size * initValue.
-        for (int cao = 0; cao < m_Buffer.Length; cao++)
+        for (int i = 0; i < m_Buffer.Length; i++)
             Add(initValue);
     }
 
@@ -40,8 +40,8 @@ public class Circ
     public Vector3 GetSum()
     {
         Vector3 value = Vector3.zero;
-        for (int cao = 0; cao < m_Buffer.Length; cao++)
-            value += m_Buffer[cao];
+        for (int i = 0; i < m_Buffer.Length; i++)
+            value += m_Buffer[i];
 
         return value;
     }

@@ -45,16 +45,16 @@ public class EyeComponent : MonoBehaviour {
 	/// scaled and clamped; the right eye mirrors the X limits.
 	/// </summary>
 	void ProcessEye( Transform eye, Vector3 zeroPos, Vector3 zeroG, bool flipX ) {
-		Vector3 eyeToWorld = Camera.main.transform.InverseTransformPoint( zeroG );
-		Vector2 gUV = new Vector2( eyeToWorld.x, eyeToWorld.y );
-		float xScale = - (MainCharacter.Instance.lookAt.x - gUV.x) * m_MoveScale.x;
-		float yScale = - (MainCharacter.Instance.lookAt.y - gUV.y) * m_MoveScale.y;
+		Vector3 eyeInCamera = Camera.main.transform.InverseTransformPoint( zeroG );
+		Vector2 gUV = new Vector2( eyeInCamera.x, eyeInCamera.y );
+		float xOffset = - (MainCharacter.Instance.lookAt.x - gUV.x) * m_MoveScale.x;
+		float yOffset = - (MainCharacter.Instance.lookAt.y - gUV.y) * m_MoveScale.y;
 		if ( flipX ) {
-			xScale = Mathf.Clamp( xScale,- m_MaxCorner.x, - m_MinCorner.x );
+			xOffset = Mathf.Clamp( xOffset,- m_MaxCorner.x, - m_MinCorner.x );
 		} else 
-			xScale = Mathf.Clamp( xScale, m_MinCorner.x, m_MaxCorner.x );
-		yScale = Mathf.Clamp( yScale, m_MinCorner.y, m_MaxCorner.y );
+			xOffset = Mathf.Clamp( xOffset, m_MinCorner.x, m_MaxCorner.x );
+		yOffset = Mathf.Clamp( yOffset, m_MinCorner.y, m_MaxCorner.y );
 		// Screen Y is written into local Z, so the eye's local axes differ from the camera's.
-		eye.localPosition = eye.localPosition + new Vector3( xScale, 0, yScale );
+		eye.localPosition = eye.localPosition + new Vector3( xOffset, 0, yOffset );
 	}
 }

@@ -13,8 +13,8 @@ public class FullScreenSwipe : Singleton<FullScreenSwipe> {
 		// Counts as touched only with exactly one touch, so pinches do not read as swipes.
 		m_IsTouched = Singleton<InputMaster>.Instance.GetTouchesCount() == 1;
 		m_SwipeValue.Set(0, 0);
-		for (int cao = 0; cao < Singleton<InputMaster>.Instance.GetTouchesCount(); cao++) {
-			InputMaster.ATouch touch = Singleton<InputMaster>.Instance.GetTouch(cao);
+		for (int i = 0; i < Singleton<InputMaster>.Instance.GetTouchesCount(); i++) {
+			InputMaster.ATouch touch = Singleton<InputMaster>.Instance.GetTouch(i);
 
 			if (touch.phase == TouchPhase.Moved && InputMaster.IsOverUI(touch) == false)
 			{

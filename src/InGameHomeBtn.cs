@@ -26,8 +26,8 @@ public class InGameHomeBtn : MonoBehaviour
         }
 
         // The button shows once the player has advanced a stage or left the first room.
-        bool isApeare = RoomMaster.inRoomStage > 0 || RoomMaster.roomIdx > 0;
-        if (!isApeare)
+        bool isShown = RoomMaster.inRoomStage > 0 || RoomMaster.roomIdx > 0;
+        if (!isShown)
             return;
 
         // m_TimeOut is never reset, so the delay applies only once.

@@ -177,8 +177,8 @@ public class InputMaster : Singleton<InputMaster> {
 	{
 		// Sums the deltas of all touches; with no touches this is zero.
 		Vector2 deltaPos = Vector3.zero;
-		for (int cao = 0; cao < GetTouchesCount(); cao++)
-			deltaPos += GetTouch(cao).deltaPosition;
+		for (int i = 0; i < GetTouchesCount(); i++)
+			deltaPos += GetTouch(i).deltaPosition;
 		return deltaPos;
 	}
 

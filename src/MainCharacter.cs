@@ -278,13 +278,13 @@ public class MainCharacter : Singleton<MainCharacter> {
 
 	public void WakeUp( bool forceWake, int animationTriggerId = -1 ) {
 
-		bool _wasSleeping = isSleeping;
+		bool wasSleeping = isSleeping;
 
 	    // A forced wake jumps straight to fully awake, skips the cooldown, and plays the voice
 	    // line only if it was asleep.
 	    if ( forceWake ) {
             m_SleepCount = 10;
-			if ( _wasSleeping ) {
+			if ( wasSleeping ) {
 				m_SoundComponent.WakeUpVO();
 			}
             return;
@@ -310,7 +310,7 @@ public class MainCharacter : Singleton<MainCharacter> {
 			}
 		}
 		// The voice line plays only on the step that takes the counter from 2 to 3.
-		if ( _wasSleeping && !isSleeping ) {
+		if ( wasSleeping && !isSleeping ) {
 			m_SoundComponent.WakeUpVO();
 		}
 	}
@@ -364,9 +364,9 @@ public class MainCharacter : Singleton<MainCharacter> {
 	}
 
 	public void LookAt( Vector3 tgtSpot ) {
-		Vector3 eyeToWorld = Camera.main.transform.InverseTransformPoint( tgtSpot );
-		m_LookAtTgt.x = eyeToWorld.x;
-		m_LookAtTgt.y = eyeToWorld.y;
+		Vector3 tgtInCamera = Camera.main.transform.InverseTransformPoint( tgtSpot );
+		m_LookAtTgt.x = tgtInCamera.x;
+		m_LookAtTgt.y = tgtInCamera.y;
 		m_LookAtTimeOut = 0.5f;
 	}
 

@@ -46,21 +46,21 @@ public class NoodleOne : MonoBehaviour {
 		m_SleepObject.gameObject.SetActive(false);
 		Vector3 target = transform.position;
 		Quaternion	rot	  = transform.rotation;
-		GameObject createdSeg = null;
+		GameObject prevSeg = null;
 		for (int i = 0; i < m_SegCount; i++) {
-			GameObject crated = (GameObject)Instantiate(m_SegmentProto, target, rot);
+			GameObject seg = (GameObject)Instantiate(m_SegmentProto, target, rot);
 			// First segment has no hinge and is kinematic so it anchors the chain to this object.
-			if (createdSeg == null) {
-				Destroy(crated.GetComponent<HingeJoint>());
-				crated.GetComponent<Rigidbody>().isKinematic = true;
-				crated.transform.SetParent(this.transform);
+			if (prevSeg == null) {
+				Destroy(seg.GetComponent<HingeJoint>());
+				seg.GetComponent<Rigidbody>().isKinematic = true;
+				seg.transform.SetParent(this.transform);
 			} else {
 				// Each later segment hangs from the one created before it.
-				crated.GetComponent<HingeJoint>().connectedBody		= createdSeg.GetComponent<Rigidbody>();
+				seg.GetComponent<HingeJoint>().connectedBody		= prevSeg.GetComponent<Rigidbody>();
 			}
 			
-			m_TheChain.Add ( crated );
-			createdSeg = crated;
+			m_TheChain.Add ( seg );
+			prevSeg = seg;
 		}
 	}
 	
@@ -107,9 +107,9 @@ public class NoodleOne : MonoBehaviour {
 		
 		m_TheChain.RemoveAt(0);
 		
-		bool lastGoOdd = m_TheChain.Count == 0;
+		bool wasLast = m_TheChain.Count == 0;
 		
-		if (!lastGoOdd) {
+		if (!wasLast) {
 			GameObject next = m_TheChain[0];
 			// The new head becomes the kinematic anchor and loses its hinge to the removed
 			// segment.
@@ -118,7 +118,7 @@ public class NoodleOne : MonoBehaviour {
 		}
 		
 		Destroy(item);
-		return lastGoOdd;
+		return wasLast;
 	}
 	
 	void OnDestroy() {

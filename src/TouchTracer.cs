@@ -37,9 +37,9 @@ public class TouchTracer : Singleton<TouchTracer>
 
 	void Update()
 	{
-		for (int cao = 0; cao < Singleton<InputMaster>.Instance.GetTouchesCount (); cao++)
+		for (int i = 0; i < Singleton<InputMaster>.Instance.GetTouchesCount (); i++)
 		{
-			InputMaster.ATouch aTouch = Singleton<InputMaster>.Instance.GetTouch(cao);
+			InputMaster.ATouch aTouch = Singleton<InputMaster>.Instance.GetTouch(i);
 
 			if (m_Deligates != null)
 				m_Deligates(aTouch);

@@ -32,7 +32,7 @@ public class WaterGlass : MonoBehaviour {
 	void UpdateDrag()
 	{
 		// The glass position in mouth space; positive y means above the mouth.
-		Vector3 char_from_water = Singleton<MainCharacter>.Instance.Mouth().InverseTransformPoint(transform.position);
+		Vector3 glassInMouth = Singleton<MainCharacter>.Instance.Mouth().InverseTransformPoint(transform.position);
 
 		if(m_IsActivated)
 		{
@@ -40,7 +40,7 @@ public class WaterGlass : MonoBehaviour {
 
 			// The pour zone (|x| < 3) is wider than the start zone (|x| < 2), so the pour does not
 			// flicker at the edge.
-			bool activation_valid = char_from_water.y > 0f && Mathf.Abs(char_from_water.x) < 3f;
+			bool activation_valid = glassInMouth.y > 0f && Mathf.Abs(glassInMouth.x) < 3f;
 			if(activation_valid)
 			{
 				Vector3 pos = transform.position; 
@@ -58,7 +58,7 @@ public class WaterGlass : MonoBehaviour {
 		{
 			UpdateDeActivated();
 
-			bool activation_valid = char_from_water.y > 0f && Mathf.Abs(char_from_water.x) < 2f;
+			bool activation_valid = glassInMouth.y > 0f && Mathf.Abs(glassInMouth.x) < 2f;
 			if(activation_valid)
 				Activate(true);
 		}

@@ -30,9 +30,9 @@ public class webPromo : MonoBehaviour {
 		 // Overwrites any inspector assignment, so the Image must sit on this same GameObject.
 		 appmoreimg = this.gameObject;
 	  //如果文件存在
-		FileInfo filet = new FileInfo(folderpath+"/image.jpg");
+		FileInfo imageFile = new FileInfo(folderpath+"/image.jpg");
 		
-		if(filet != null && filet.Exists)
+		if(imageFile != null && imageFile.Exists)
 		{
 				
 				// The texture is created at 158x158 but LoadImage resizes it to the JPEG's real
