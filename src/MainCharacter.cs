@@ -61,7 +61,7 @@ public class MainCharacter : Singleton<MainCharacter> {
         get { return m_SleepCount < 3; }
 	}
 
-	public bool isInBad {
+	public bool isInBed {
 		get { return m_RoomNumber == 0; }
 	}
 
@@ -261,7 +261,7 @@ public class MainCharacter : Singleton<MainCharacter> {
 		
 		// Outside room 0 a touch switches characters; in room 0 the secondary reacts after a
 		// random delay of up to 0.25s.
-		if ( !isInBad ) {
+		if ( !isInBed ) {
             Singleton<CharSwitch>.Instance.SWitch();
 		} else if ( m_Secondary != null ) {
 			Invoke( "pendingSecondaryReact", Random.Range(0f, 0.25f ) );

@@ -48,10 +48,10 @@ public class NextRoomBtn : MonoBehaviour {
      
         transform.position = Vector3.Lerp(transform.position, m_OnScreenPos, m_Smooth);
 
-        PlayApera();
+        PlayAppear();
     }
 
-    public void PlayApera()
+    public void PlayAppear()
     {
         // Plays at most once each time the room becomes complete.
         if (m_ApearSndDone)
