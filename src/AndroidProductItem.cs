@@ -116,8 +116,7 @@ public class AndroidProductItem : Touchable
 		}
 		m_unlocked = true;
 		ActivateCharacter();
-		bool doAnimation = _animated;
-		if (doAnimation)
+		if (_animated)
 		{
 			// The collider is turned off first so the gate cannot reopen during the animation.
 			DisableTouch();

@@ -48,7 +48,7 @@ public class FPS : MonoBehaviour {
             m_FPS = 10.0f / m_TimeAccumilate;
             m_FrameCounter = 0;
             m_TimeAccumilate = 0.0f;
-            m_Text.text = Mathf.RoundToInt(m_FPS).ToString() + "-" + Application.targetFrameRate.ToString(); ;
+            m_Text.text = Mathf.RoundToInt(m_FPS).ToString() + "-" + Application.targetFrameRate.ToString();
         }
 
         // Any single frame over 1/18 s (about 55.6 ms) turns the text red. Unscaled time keeps

@@ -94,7 +94,7 @@ public class HouseCamera : MonoBehaviour {
 		// item 2 to item 3.
 		int a = Mathf.FloorToInt(m_CurSpotT);
 		int b = Mathf.CeilToInt(m_CurSpotT);
-		float t = m_CurSpotT - (float)a;
+		float t = m_CurSpotT - a;
 		
 		a = Mathf.Clamp(a, 0, m_MenuItems.Length-1);
 		b = Mathf.Clamp(b, 0, m_MenuItems.Length-1);
@@ -118,7 +118,7 @@ public class HouseCamera : MonoBehaviour {
 	
 	public void StartMenuModeSkipMove(bool startMenu) {
 		// m_SceneSelected must be a valid index into m_MenuItems or the lookup below throws.
-		m_CurSpotT			= (float)Singleton<MenuStatic>.Instance.m_SceneSelected;
+		m_CurSpotT			= Singleton<MenuStatic>.Instance.m_SceneSelected;
 		m_CurrentIdx		= Singleton<MenuStatic>.Instance.m_SceneSelected;
 		m_MenuMode 			= startMenu;
 		m_CameraControlled.m_IsControlled = startMenu;

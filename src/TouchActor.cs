@@ -193,7 +193,6 @@ public class TouchActor : Touchable
 		if (m_Once)
 		{
 			enabled = false;
-			enabled = false;
 		}
 	}
 

@@ -40,9 +40,8 @@ public class webPromo : MonoBehaviour {
 				int size = 158;
 
 				Texture2D texture = new Texture2D(size, size,TextureFormat.RGB24, false);
-				FileInfo f =new FileInfo(folderpath+"/image.jpg");
 				//把文件流放到 筐子里
-				System.IO.FileStream fileStream = f.OpenRead();
+				System.IO.FileStream fileStream = imageFile.OpenRead();
 				//定义一个流的长度
 				byte[] data = new byte[fileStream.Length];
 				//给定义的流从0开始到结尾赋值
@@ -103,9 +102,8 @@ public class webPromo : MonoBehaviour {
            int size = 158;
 
 			Texture2D texture = new Texture2D(size, size,TextureFormat.RGB24, false);
-			FileInfo f =new FileInfo(folderpath+"/"+fileitem.Name);
 			//把文件流放到 筐子里
-			System.IO.FileStream fileStream = f.OpenRead();
+			System.IO.FileStream fileStream = fileitem.OpenRead();
 			//定义一个流的长度
 			byte[] data = new byte[fileStream.Length];
 			//给定义的流从0开始到结尾赋值
