@@ -1,4 +1,4 @@
-// The player's commands (shared/DESIGN.md section 3): each drives the stand-in as a person at the device would.
+// The player's commands: each drives the stand-in as a person at the device would.
 using System;
 using System.Globalization;
 using System.Linq;
