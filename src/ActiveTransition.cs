@@ -49,8 +49,6 @@ public class ActiveTransition : MonoBehaviour
 		RoomMaster.s_DeligatesLeave += Leave;
 		RoomMaster.s_DeligatesLeaveFinalScene += Leave;
 		m_RefPos = transform.localPosition;
-		transform.localPosition	= new Vector3( m_RefPos.x, m_DropInHeight, m_RefPos.z);
-		
 		transform.localPosition	= new Vector3( m_RefPos.x, m_RefPos.y + m_DropInHeight, m_RefPos.z);
 		// Random 0 to 0.3 s offset staggers the entry of many objects.
 		m_TimeOut			= m_StartTOffset + Random.Range(0f, 0.3f);
